@@ -86,12 +86,14 @@ public class SharkSimLevelManager : MonoBehaviour {
 			if(Minimap!=null) Minimap.SetActive (false);
 			StartCoroutine (Delay());
 
-			// Only levels 4 and 8, the shark-fight levels, show the completion message right away.
+			// Levels 4 and 8, the shark-fight levels, show the completion message right away; the
+			// others show it at 2.8 s through DelayMsg.
 			if (PlayerPrefs.GetInt ("Level_shark") == 4 || PlayerPrefs.GetInt ("Level_shark") == 8) 
 			{
 				Game_Controller.GetComponent<GameController_Basic> ().SendMessage ("LevelCompleteMsg"); 
 				Game_Controller.GetComponent<GameController_Basic> ().SendMessage ("HideAllControls");
 			}
+			else StartCoroutine (DelayMsg ());
 
 		}
 		Debug.Log ("killing--Status");

@@ -174,6 +174,8 @@ public class Timer : MonoBehaviour {
 			PlayerPrefs.SetInt ("timeUp",1);
 			PlayerPrefs.Save ();
 			if(Game_Controller_!=null)	Game_Controller_.GetComponent<GameController> ().SendMessage ("MessageDisplayDilaogue", "Time's Up!!!!");            
+			// Without a GameController (the shark scene) TimesUp_Delay ends the level 3 s later.
+			else StartCoroutine (TimesUp_Delay ());
            }	
 	}
 	IEnumerator TimesUp_Delay()
