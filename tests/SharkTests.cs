@@ -41,7 +41,7 @@ public class SharkTests : Scene
 		Assert.Contains("Victory", DialogText(gc.FailDialouge));
 		Host.Run(0.4f);
 		Assert.Equal("", SceneName);
-		Host.Run(0.2f);
+		Host.Run(0.1f);
 		Assert.Equal("LevelComplete", SceneName);
 		Assert.Equal("complete", PlayerPrefs.GetString("LevelEnd"));
 	}
@@ -235,9 +235,10 @@ public class SharkTests : Scene
 		Build(1);
 		PlayerPrefs.DeleteAll();
 		Host.Frame();
-		Assert.True(gc.AnimationShark.activeSelf);
 		Assert.False(gc.Toturial_shark.activeSelf);
-		Host.Run(3);
+		Host.Run(2.9f);
+		Assert.True(gc.AnimationShark.activeSelf);
+		Host.Run(0.1f);
 		Assert.False(gc.AnimationShark.activeSelf);
 		Assert.True(gc.Toturial_shark.activeSelf);
 		gc.TutorialCancel_Button_Click();
