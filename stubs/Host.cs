@@ -89,12 +89,12 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Live()
 		{
-			return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed);
+			return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).Where(b => b.enabled && b.gameObject.activeInHierarchy);
 		}
 
 		internal static void Awaken(GameObject go)
 		{
-			if (!go.activeInHierarchy || go.destroyed) return;
+			if (!go.activeInHierarchy) return;
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) {
 				if (!b.awoken) {
 					b.awoken = true;

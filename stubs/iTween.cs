@@ -5,8 +5,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	static iTween fade;
-	public float alpha;
-	float target, speed;
+	float alpha, target, speed;
 
 	public static void CameraFadeAdd()
 	{
