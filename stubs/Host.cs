@@ -47,7 +47,6 @@ namespace UnityEngine
 				if (!b.started) {
 					b.started = true;
 					b.Call("Start", null);
-					b.Call("Main", null);
 				}
 			}
 			foreach (MonoBehaviour b in Live()) if (b.started) b.Call("Update", null);

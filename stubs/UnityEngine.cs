@@ -274,9 +274,13 @@ namespace UnityEngine
 		public bool GetBool(string n) { return bools.TryGetValue(n, out bool v) && v; }
 	}
 
+	public class AnimationClip : Object {}
+
 	public class Animation : Behaviour
 	{
 		string playing;
+		// The stand-in loads no clips from assets.
+		public AnimationClip GetClip(string name) { return null; }
 		public void Play(string clip) { playing = clip; }
 		public void CrossFade(string clip) { playing = clip; }
 		public bool IsPlaying(string clip) { return playing == clip; }

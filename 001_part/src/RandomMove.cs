@@ -6,6 +6,12 @@ public class RandomMove : MonoBehaviour
     public float speed = 10f;
     public Vector3 vel;
 
+    // The engine calls Start, not Main.
+    void Start()
+    {
+        Main();
+    }
+
     public virtual void Main()
     {
         vel = Random.insideUnitSphere * speed;

@@ -43,7 +43,7 @@ public class ScubaHealth : MonoBehaviour {
 
 			cols.gameObject.transform.LookAt (LookAtObject.transform);
 
-			if (cols.gameObject.GetComponent<Animation>().name.Equals("PA_SharkBiteClip")) {
+			if (cols.gameObject.GetComponent<Animation>().GetClip("PA_SharkBiteClip") != null) {
 				cols.gameObject.GetComponent<Animation>().Play ("PA_SharkBiteClip");	
 			}
 
