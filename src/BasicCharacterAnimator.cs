@@ -59,8 +59,7 @@ public class BasicCharacterAnimator : MonoBehaviour
 			// The shark needs a child named exactly like this object, or Find returns null.
 			cols.gameObject.transform.Find (gameObject.name).gameObject.SetActive (true);
 			AttackingShark = cols.gameObject;
-			GameObject obj = Instantiate(painFadeObj);
-			obj.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
+			Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
 			Handheld.Vibrate();
 
 			transform.root.GetComponent<AudioSource>().PlayOneShot(SharkAttackSound);
@@ -84,8 +83,7 @@ public class BasicCharacterAnimator : MonoBehaviour
 		// isPlayed limits the second overlay and the reaction sound to a single play.
 		if(isPlayed)
 		{
-			GameObject obj = Instantiate(painFadeObj);
-			obj.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
+			Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
 			isPlayed = false;
 
 			if(gameObject.name.Equals("Dolphin"))

@@ -72,8 +72,7 @@ public class BoatLEvel : MonoBehaviour
 
 	public void InstantiateBlood ()
 	{
-		GameObject obj = Instantiate(painFadeObj);
-		obj.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
+		Instantiate(painFadeObj).GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
 	}
 
 	IEnumerator delay()

@@ -232,8 +232,7 @@ public class GameController_Basic : MonoBehaviour {
 		}
 	}
 	public void InstantiateBlood(){
-		GameObject temp =(GameObject)Instantiate (painFadeObj);
-		temp.GetComponent<PainFade> ().FadeIn (PainColor, painTexture,0.75f);
+		Instantiate (painFadeObj).GetComponent<PainFade> ().FadeIn (PainColor, painTexture,0.75f);
 	}
 	IEnumerator ResetSharkPlayer(){
 		// This wait uses scaled time, so a pause during a bite also holds back the reset.

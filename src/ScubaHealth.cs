@@ -47,8 +47,7 @@ public class ScubaHealth : MonoBehaviour {
 				cols.gameObject.GetComponent<Animation>().Play ("PA_SharkBiteClip");	
 			}
 
-			GameObject _PainFade = (GameObject) GameObject.Instantiate(painFadeObj);
-			_PainFade.GetComponent<PainFade> ().FadeIn(PainColor,painTexture,0.75f);
+			GameObject.Instantiate(painFadeObj).GetComponent<PainFade> ().FadeIn(PainColor,painTexture,0.75f);
 			StartCoroutine (HealthDealy());
 
 			if (GetComponent<AudioSource>() != null && AttackSound_ != null) 

@@ -19,7 +19,6 @@ public class Timer : MonoBehaviour {
 		PlayerPrefs.Save ();
 
 		string Key;
-		int value;
 
 		// Minutes come from the level of the active mode. An unknown mode or level leaves minutes
 		// at 0 and seconds at 0.
@@ -104,8 +103,7 @@ public class Timer : MonoBehaviour {
 
 		}else if(PlayerPrefs.GetString("Mode").Equals("shark"))
 		{
-			value = PlayerPrefs.GetInt("Level_shark");
-			switch (value.ToString()) {
+			switch (PlayerPrefs.GetInt("Level_shark").ToString()) {
 			case "1":
 				minutes = 2;
 				break;
