@@ -69,11 +69,11 @@ public class Spawn_Objects : MonoBehaviour {
 		// The int Random.Range excludes its upper bound, so every index is valid. Both arrays must
 		// be non-empty.
 		Transform spawn_point = Object_Transforms[Random.Range(0,Object_Transforms.Length)];
-		GameObject spawnr = Spawner_Objs[Random.Range(0,Spawner_Objs.Length)];
+		GameObject prefab = Spawner_Objs[Random.Range(0,Spawner_Objs.Length)];
 
-		GameObject gameObjects = (GameObject)Instantiate (spawnr, spawn_point.transform.position, spawn_point.transform.rotation);
+		GameObject clone = Instantiate (prefab, spawn_point.transform.position, spawn_point.transform.rotation);
 		// Activated after it is created, so the prefabs can be kept inactive.
-		gameObjects.gameObject.SetActive (true);
-		gameObjects.transform.parent = Clones_Parent.transform;
+		clone.SetActive (true);
+		clone.transform.parent = Clones_Parent.transform;
 	}
 }
