@@ -88,13 +88,13 @@ public class LevelManager : MonoBehaviour {
         SceneManager.LoadScene ("LevelComplete");
 		Debug.Log ("Completed");
 	}
-	IEnumerator DelayDath (){
+	IEnumerator DelayDeath (){
 		yield return new WaitForSeconds (4.0f);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeTo (1, 1);
 	}
 
-	IEnumerator LoadGAmeOver (){
+	IEnumerator LoadGameOver (){
 		yield return new WaitForSeconds (2.4f);
 		PlayerPrefs.SetString("LevelEnd", "GameOver");
 		PlayerPrefs.Save ();
@@ -109,7 +109,7 @@ public class LevelManager : MonoBehaviour {
 	}
 	/// <summary>
 	/// Death sequence: after 2.4 s "GameOver" is saved and the message shown, and that message
-	/// loads LevelComplete 2 s later, at 4.4 s. The fade in DelayDath starts at 4 s, just before
+	/// loads LevelComplete 2 s later, at 4.4 s. The fade in DelayDeath starts at 4 s, just before
 	/// that load.
 	/// </summary>
 	public void GameOver(){
@@ -118,8 +118,8 @@ public class LevelManager : MonoBehaviour {
 		PlayerDeath.SetActive (true);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeFrom (1, 1f);
-		StartCoroutine (DelayDath ());
+		StartCoroutine (DelayDeath ());
 		StartCoroutine (StopShark ());
-		StartCoroutine (LoadGAmeOver ());
+		StartCoroutine (LoadGameOver ());
 	}
 }

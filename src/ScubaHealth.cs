@@ -48,19 +48,19 @@ public class ScubaHealth : MonoBehaviour {
 			}
 
 			GameObject.Instantiate(painFadeObj).GetComponent<PainFade> ().FadeIn(PainColor,painTexture,0.75f);
-			StartCoroutine (HealthDealy());
+			StartCoroutine (HealthDelay());
 
 			if (GetComponent<AudioSource>() != null && AttackSound_ != null) 
 			{
 				GetComponent<AudioSource> ().PlayOneShot (AttackSound_);
 			}
 
-			// Cleared here and restored one second later by HealthDealy, so contacts within that
+			// Cleared here and restored one second later by HealthDelay, so contacts within that
 			// second do no damage.
 			IsHealthDecrease = false;
 		}
 	}
-	IEnumerator HealthDealy()
+	IEnumerator HealthDelay()
 	{
 		yield return new WaitForSeconds (1f);
 		IsHealthDecrease = true;
@@ -84,13 +84,13 @@ public class ScubaHealth : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (1f);
 	}
-	IEnumerator DelayDath()
+	IEnumerator DelayDeath()
 	{
 		yield return new WaitForSeconds (4f);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeTo (1, 1);
 	}
-	IEnumerator LoadGAmeOver()
+	IEnumerator LoadGameOver()
 	{
 		yield return new WaitForSeconds (4.4f);
 		PlayerPrefs.SetString ("LevelEnd", "GameOver");
@@ -120,8 +120,8 @@ public class ScubaHealth : MonoBehaviour {
 		transform.parent.transform.GetChild(1).gameObject.SetActive(false);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeFrom (1, 1);
-		StartCoroutine (DelayDath());
+		StartCoroutine (DelayDeath());
 		StartCoroutine (StopShark());
-		StartCoroutine (LoadGAmeOver());
+		StartCoroutine (LoadGameOver());
 	}
 }

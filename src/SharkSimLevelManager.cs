@@ -113,13 +113,13 @@ public class SharkSimLevelManager : MonoBehaviour {
 		UnityEngine.SceneManagement.SceneManager.LoadScene ("LevelComplete");
 		Debug.Log ("Completed");
 	}
-	IEnumerator DelayDath()
+	IEnumerator DelayDeath()
 	{
 		yield return new WaitForSeconds (2f);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeTo (1, 1);
 	}
-	IEnumerator LoadGAmeOver()
+	IEnumerator LoadGameOver()
 	{
 		yield return new WaitForSeconds (2.2f);
 		PlayerPrefs.SetString ("LevelEnd", "GameOver");
@@ -143,8 +143,8 @@ public class SharkSimLevelManager : MonoBehaviour {
 		PlayerDeath.SetActive (true);
 		iTween.CameraFadeAdd ();
 		iTween.CameraFadeFrom (1, 1);
-		StartCoroutine (DelayDath());
+		StartCoroutine (DelayDeath());
 		StartCoroutine (StopShark());
-		StartCoroutine (LoadGAmeOver());
+		StartCoroutine (LoadGameOver());
 	}
 }
